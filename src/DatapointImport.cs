@@ -12,7 +12,6 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
     using System.Reflection;
     using System.IO;
 
-    using BradeVel.BaseClasses.EditDriver.Interface;
 	
 	/// <summary>
 	/// Dialog to import datapoints from a CSV/TXT file into the driver storage.

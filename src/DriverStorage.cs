@@ -768,6 +768,34 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
 			}
 		}
 
+		private void ReadName(ref int curPos, ref byte[] tagDataBytes)
+		{
+			m_strName = ReadFixedString(ref curPos, tagDataBytes);
+		}
+
+		private void ReadTimeStamp(ref int curPos, ref byte[] tagDataBytes)
+		{
+			m_TimeStamp = ReadFixedString(ref curPos, tagDataBytes);
+		}
+
+		// Reads back the fixed 32-char field that WriteName and WriteTimeStamp write, up to the
+		// first zero char.
+		private static string ReadFixedString(ref int curPos, byte[] tagDataBytes)
+		{
+			string str = "";
+			bool bEnd = false;
+			for (int i = 0; i < 32; i++)
+			{
+				char c = BitConverter.ToChar(tagDataBytes, curPos);
+				curPos += sizeof(char);
+				if (c == (char)0)
+					bEnd = true;
+				if (!bEnd)
+					str += c;
+			}
+			return str;
+		}
+
 		private void WriteTimeStamp(ref int curPos, ref byte[] tagDataBytes)
 		{
 			// write the string out the max allowable number of characters

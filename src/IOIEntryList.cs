@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
 
-using BradeVel.BaseClasses.EditDriver.Interface;
 
 namespace BradeVel.Drivers.GARRITRO_SAPS
 {

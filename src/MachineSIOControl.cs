@@ -6,7 +6,6 @@ using System.IO;
 using System.Xml;
 using System.Reflection;
 using BradeVel.BaseClasses.EditDriver;
-using BradeVel.Utility;
 
 namespace BradeVel.Drivers.GARRITRO_SAPS
 {
