@@ -27,8 +27,14 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
             if (UserEdit)
                 ParseHexText();
 
-            ChangingText = true;
-            Text = m_bUse32BitValue ? ((uint)Value).ToString("X8") : ((ushort)Value).ToString("X4");
+            // ChangingText marks the next text change as not the user's, so it is set only when
+            // the text really changes.
+            string text = m_bUse32BitValue ? ((uint)Value).ToString("X8") : ((ushort)Value).ToString("X4");
+            if (Text != text)
+            {
+                ChangingText = true;
+                Text = text;
+            }
         }
 
         protected override void ValidateEditText()
