@@ -711,7 +711,7 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
             if (strName.Length <= 0 || strName.Length > 40)
                 return false;
 
-            if (!IsValidNameChar(strName[0]))
+            if (!IsValidFirstNameChar(strName[0]))
                 return false;
 
             for (int i = 1; i < strName.Length; i++)

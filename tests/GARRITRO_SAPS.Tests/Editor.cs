@@ -21,6 +21,7 @@ namespace GARRITRO_SAPS.Tests
 		public static BradeVel.Drivers.GARRITRO_SAPS.DriverProperty Attach(DriverSettingsStore store)
 		{
 			BradeVel.Drivers.GARRITRO_SAPS.DriverProperty driver = new BradeVel.Drivers.GARRITRO_SAPS.DriverProperty();
+			store["@string@appname"] = "Editor";
 			driver.AttachDriverAPIs(DRIVER_ID, store);
 			return driver;
 		}
