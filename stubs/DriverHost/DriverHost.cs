@@ -76,6 +76,7 @@ namespace DriverHost
 					SaveAndClose(window, store, path);
 			};
 			page.ControlClosed += delegate { SaveAndClose(window, store, path); };
+			cancel.Click += delegate { window.Close(); };
 
 			window.Controls.Add(page);
 			window.Controls.Add(ok);
