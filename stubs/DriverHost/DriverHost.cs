@@ -65,7 +65,7 @@ namespace DriverHost
 			window.Padding = new Padding(8);
 
 			Button ok = new Button { Text = "OK", Name = "btnHostOK" };
-			Button cancel = new Button { Text = "Cancel", Name = "btnHostCancel", DialogResult = DialogResult.Cancel };
+			Button cancel = new Button { Text = "Cancel", Name = "btnHostCancel" };
 			page.Location = new Point(8, 8);
 			ok.Location = new Point(8, page.Bottom + 8);
 			cancel.Location = new Point(ok.Right + 8, ok.Top);
@@ -88,7 +88,6 @@ namespace DriverHost
 		private static void SaveAndClose(Form window, DriverSettingsStore store, string path)
 		{
 			store.Save(path);
-			window.DialogResult = DialogResult.OK;
 			window.Close();
 		}
 	}
