@@ -109,7 +109,7 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
 					// The index entry has the form "counter,name", for example "3,Pump", and
 					// GetEXTModelIndexerInfo reads it back.
 					m_api["extfile@model" + Model.ToString()] = m_ExtFileInfo[Model].m_Counter.ToString() + "," + m_ExtFileInfo[Model].m_strName;
-					uint fileLength =  (uint)m_ExtFileInfo[Model].m_FileData.Length;
+					uint fileLength =  (uint)(m_ExtFileInfo[Model].m_FileData == null ? 0 : m_ExtFileInfo[Model].m_FileData.Length);
 					ulong offset = 0;
 					m_api.SetExtFileData((ushort)Model, ref offset, m_ExtFileInfo[Model].m_FileData);
 				}
@@ -362,6 +362,7 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
 				
 				DriverStorage ext = new DriverStorage();
 				ext.Load(this, model);
+				ext.RefCount--;
 				ext.Save(this);
 			}
 

@@ -46,5 +46,28 @@ namespace GARRITRO_SAPS.Tests
 			Assert.Equal(2, first.SortedMemberList.Count);
 			Assert.Equal("Run", ((MemberEntry)loaded.GetObjectTypeEntry(1).SortedMemberList[(ushort)0]).MemberName);
 		}
+
+		[Fact]
+		public void ReleaseLowersTheStoredRefCountAndSaveGoesPastASlotWithoutData()
+		{
+			DriverSettingsStore store = new DriverSettingsStore();
+			EXTFile ext = new EXTFile();
+			Assert.True(ext.LoadEXTFile(store, 1));
+			// Model 0 is renamed but holds no data, so the new file goes into model 1.
+			ext.SetModelName(0, "Plant");
+			DriverStorage storage = new DriverStorage();
+			Assert.True(storage.InitNew(ext));
+			ext.AddRefModel(storage.Model);
+			ext.AddRefModel(storage.Model);
+			Assert.True(ext.ReleaseModel(storage.Model));
+			ext.SaveEXTFile();
+
+			Assert.Equal("0,Plant", store["extfile@model0"]);
+			EXTFile reopened = new EXTFile();
+			Assert.True(reopened.LoadEXTFile(store, 1));
+			DriverStorage loaded = new DriverStorage();
+			Assert.True(loaded.Load(reopened, storage.Model));
+			Assert.Equal(1u, loaded.RefCount);
+		}
 	}
 }
