@@ -83,7 +83,7 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
                     XmlSerializer Xsers = new XmlSerializer(typeof(CSBT_SAPSSettings));
 
                     CSBT_SAPSSettings objXMLConfig;
-                    using (FileStream fs = new FileStream(XMLFile, FileMode.Open))
+                    using (FileStream fs = new FileStream(XMLFile, FileMode.Open, FileAccess.Read))
                     {
                         try
                         {

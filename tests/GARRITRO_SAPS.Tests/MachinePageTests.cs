@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using BradeVel.BaseClasses.EditDriver;
@@ -207,6 +208,11 @@ namespace GARRITRO_SAPS.Tests
 					Assert.False(storage.Save(ext));
 					Assert.Contains("maximum size of 5 KB by", answers.Seen[0]);
 				}
+
+				// The limits are read while another program holds the file open for reading.
+				string settings = Path.Combine(Path.GetDirectoryName(typeof(EXTFile).Assembly.Location), "GARRITRO_SAPS.xml");
+				using (new FileStream(settings, FileMode.Open, FileAccess.Read, FileShare.Read))
+					Assert.Equal(1, new GARRITRO_SAPS_Config().m_MaxDataPointCount);
 			}
 		}
 
