@@ -533,13 +533,14 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
                 }
             }
 
-            // In import mode an invalid name is reset in the control, but the save still goes
-            // ahead.
+            // In import mode an invalid name is reset in the control, and the save still goes
+            // ahead under the name put back.
             if (!m_EXTFile.IsNameValid(tmp, bImport))
             {
                 ctlDataPoints.SetDatapointName( strName, true );
                 if (!bImport)
                     return false;
+                tmp = strName;
             }
 
             // copy back to working datastructures
@@ -614,10 +615,12 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
                 ResumeLayout();
                 this.Refresh();
                 Cursor.Current = Cursors.Default;
+                TheBlgBoxDlg.Dispose();
             }
             else
             {
                 // A cancelled import returns false, which makes Initialize fail when importing.
+                TheBlgBoxDlg.Dispose();
                 return false;
             }
 

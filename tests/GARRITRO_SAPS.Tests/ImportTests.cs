@@ -257,6 +257,36 @@ namespace GARRITRO_SAPS.Tests
 			}
 		}
 
+		[Fact]
+		public void ImportModeSavesUnderTheNamePutBackWhenTheGivenNameIsInvalid()
+		{
+			using (Ini(""))
+			using (ImportFolder folder = new ImportFolder())
+			{
+				// The file's name is too long to become the data point file's name.
+				string csv = folder.Write("a_plant_file_whose_name_is_too_long.csv", "Boiler,0102,FFFFFFF0,001F,FLOAT");
+				EXTFile ext = new EXTFile();
+				ext.LoadEXTFile(new DriverSettingsStore(), 1);
+				DriverStorage storage = new DriverStorage();
+				Assert.True(storage.InitNew(ext));
+
+				using (IOIEntryList list = new IOIEntryList())
+				using (new ModalAnswers(
+					delegate(Form import)
+					{
+						Editor.Find<Button>(import, "btImport").PerformClick();
+						Editor.Find<Button>(import, "btSelAll").PerformClick();
+						Editor.Find<Button>(import, "btOK").PerformClick();
+					},
+					ChooseFile(csv), ModalAnswers.Result(DialogResult.OK)))
+				{
+					Assert.Equal(INIT_RET_VALUE.VALID_NO_DLG, list.Initialize(ext, new GARRITRO_SAPS_Config(), storage.Model, " Plant", true, true));
+				}
+
+				Assert.Equal("DataPoint1", ext.GetModelName(storage.Model));
+			}
+		}
+
 		/// <summary>
 		/// The import dialog as the data point list opens it: Initialize with the storage, shown.
 		/// </summary>
