@@ -401,12 +401,12 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
 
 		public void SelectEditAddress(string strAddress)
 		{
-			txtEditAddress.SelectAll();
-			txtEditAddress.Focus();
-
 			// A null address keeps the current text; only the selection and focus change.
 			if (null != strAddress)
 				txtEditAddress.Text = strAddress;
+
+			txtEditAddress.SelectAll();
+			txtEditAddress.Focus();
 		}
 
 		public void SetDeviceGroupInfo(string strGroup)
@@ -901,8 +901,8 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
 				cmbBit.Items.Add(iIdx.ToString("D2"));
 			}
 
-			// A requested bit beyond the type's range falls back to bit 0.
-			if (iSelIdx >= cmbBit.Items.Count)
+			// A requested bit outside the type's range, negative or beyond it, falls back to bit 0.
+			if (iSelIdx < 0 || iSelIdx >= cmbBit.Items.Count)
 			{
 				iSelIdx = 0;
 			}

@@ -156,7 +156,7 @@ namespace GARRITRO_SAPS.Tests
 		}
 
 		[Fact]
-		public void BitBeyondTheTypesRangeFallsBackToZero()
+		public void BitOutsideTheTypesRangeFallsBackToZero()
 		{
 			DriverControl page = Editor.Open(Store(), "guibitdevice");
 			using (Editor.Show(page))
@@ -164,6 +164,8 @@ namespace GARRITRO_SAPS.Tests
 				Type(page, "Boiler.Temp.15");
 				Assert.Equal("Boiler.Temp.15", Address(page));
 				Type(page, "Boiler.Temp.16");
+				Assert.Equal("Boiler.Temp.00", Address(page));
+				Type(page, "Boiler.Temp.-2");
 				Assert.Equal("Boiler.Temp.00", Address(page));
 				Type(page, "Pump.Count.31");
 				Assert.Equal("Pump.Count.31", Address(page));
