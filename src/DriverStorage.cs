@@ -19,7 +19,7 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
 			get { return m_strName; }
 			set
 			{
-				if (m_strName.Length <= 40)
+				if (value.Length <= 40)
 					m_strName = value;
 			}
 		}
@@ -95,7 +95,7 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
             get { return m_strName; }
             set
             {
-                if (m_strName.Length <= 40)
+                if (value.Length <= 40)
                     m_strName = value;
             }
         }
@@ -466,6 +466,8 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
             // Entries are appended through AddObjectType so the name and ID/type index tables are
             // rebuilt along with the list.
             m_ObjectTypeList.Clear();
+            m_ObjectTypeNameToIndex.Clear();
+            m_ObjectIDTypeToIndex.Clear();
             for (int i = 0; i < (long)uiCount; i++)
             {
                 ObjectTypeEntry cObjectTypeEntry = new ObjectTypeEntry();
@@ -651,8 +653,8 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
 			// updated with it.
 			if (cDataPointEntry.SortedMemberList.Count == 0)
 			{
-				m_ObjectTypeNameToIndex.Remove(strObjName);
-				m_ObjectIDTypeToIndex.Remove(GetObjectIDType(uiObjID, usObjType));
+				m_ObjectTypeNameToIndex.Remove(cDataPointEntry.ObjectName);
+				m_ObjectIDTypeToIndex.Remove(cDataPointEntry.ObjectIDType);
 				m_ObjectTypeList.RemoveAt(nDataPointIndex);
 
 				int	objNdx = 0;
