@@ -1321,15 +1321,18 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
                     }
                 } // for (int i=0; i<nCount; i++)
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(this, ex.Message, m_RM.GetString("DATAPOINT_DATA_IMPORT_TITLE"),
+                    MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             finally
             {
                 if (myConnection != null)
                 {
                     // Closed in finally so the file is released even when reading fails. In that
-                    // case the counters stay 0 and the "none imported" message is shown.
+                    // case the error is shown, the counters stay 0 and the "none imported" message
+                    // follows.
                     myConnection.Close();
                 }
             }
@@ -1884,8 +1887,10 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
                 outFile.WriteLine(" -= End =- " );
                 outFile.Flush();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(this, ex.Message, m_RM.GetString("DATAPOINT_DATA_IMPORT_TITLE"),
+                    MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             finally
             {
