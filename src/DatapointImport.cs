@@ -1672,21 +1672,21 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
             {
                 // This counts the unchecked children. A count equal to the number of children
                 // means none is checked, and zero means all are checked.
-                int ChildCheckCount = 0;
+                int ChildUncheckedCount = 0;
                 foreach (TreeNode node in e.Node.Parent.Nodes)
                 {
                     if (node.Checked == false)
                     {
-                        ChildCheckCount++;
+                        ChildUncheckedCount++;
                     }
                 }
                 // no child checked: uncheck parent; all checked: check parent; else mark parent as partly selected
-                if (ChildCheckCount == e.Node.Parent.Nodes.Count)
+                if (ChildUncheckedCount == e.Node.Parent.Nodes.Count)
                 {
                     e.Node.Parent.Checked = false;
                     e.Node.Parent.ForeColor = tvNodeUnSelected;
                 }
-                else if (ChildCheckCount == 0)
+                else if (ChildUncheckedCount == 0)
                 {
                     e.Node.Parent.Checked = true;
                     e.Node.Parent.ForeColor = tvNodeSelected;

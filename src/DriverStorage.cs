@@ -386,8 +386,8 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
             m_ObjectTypeNameToIndex = new Hashtable();
             m_ObjectIDTypeToIndex = new Hashtable();
 
-			String		m_base = String.Format("{0}.String", GetType().Namespace);
-			m_RM = new ResourceManager(m_base, Assembly.GetExecutingAssembly());			
+			String		resourceName = String.Format("{0}.String", GetType().Namespace);
+			m_RM = new ResourceManager(resourceName, Assembly.GetExecutingAssembly());			
 
 			GARRITRO_SAPS_Config		cfg = new GARRITRO_SAPS_Config();
 			m_MaxDataPointCount = cfg.m_MaxDataPointCount;

@@ -16,7 +16,7 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
         /// serializer to fill them.
         /// </summary>
         [XmlRoot("GARRITRO_SAPSSettings")]
-        public class CSBT_SAPSSettings
+        public class GARRITRO_SAPSSettings
         {
             [XmlElement("MaxDataPointCount")]
             public int MaxDataPointCount;
@@ -80,9 +80,9 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
 
                 if (File.Exists(XMLFile))
                 {
-                    XmlSerializer Xsers = new XmlSerializer(typeof(CSBT_SAPSSettings));
+                    XmlSerializer Xsers = new XmlSerializer(typeof(GARRITRO_SAPSSettings));
 
-                    CSBT_SAPSSettings objXMLConfig;
+                    GARRITRO_SAPSSettings objXMLConfig;
                     using (FileStream fs = new FileStream(XMLFile, FileMode.Open, FileAccess.Read))
                     {
                         try
@@ -94,7 +94,7 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
                             readerSettings.XmlResolver = null;
                             using (XmlReader reader = XmlReader.Create(fs, readerSettings))
                             {
-                                objXMLConfig = (CSBT_SAPSSettings)Xsers.Deserialize(reader);
+                                objXMLConfig = (GARRITRO_SAPSSettings)Xsers.Deserialize(reader);
                             }
                         }
                         catch

@@ -585,10 +585,10 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
             // empty list may rename the configuration.
             bool bReplacingOld = m_DriverStorage.ObjectTypeCount == 0;
 
-            DatapointImport TheBlgBoxDlg = new DatapointImport();
-            TheBlgBoxDlg.Initialize(m_DriverStorage);
+            DatapointImport ImportDlg = new DatapointImport();
+            ImportDlg.Initialize(m_DriverStorage);
 
-            DialogResult ImportResult = TheBlgBoxDlg.ShowDialog();
+            DialogResult ImportResult = ImportDlg.ShowDialog();
 
             if (ImportResult == DialogResult.OK)
             {
@@ -600,7 +600,7 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
                 {
                     // The imported file's name without its extension becomes the name, for example
                     // "Plant1.csv" gives "Plant1", but only if it is valid and not yet in use.
-                    string tmp = System.IO.Path.GetFileNameWithoutExtension(TheBlgBoxDlg.GetDatapointFileName());
+                    string tmp = System.IO.Path.GetFileNameWithoutExtension(ImportDlg.GetDatapointFileName());
                     if( m_EXTFile.IsNameValid(tmp, true) )
                     {
                         if (!m_EXTFile.IsNameInUse(tmp))
@@ -615,12 +615,12 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
                 ResumeLayout();
                 this.Refresh();
                 Cursor.Current = Cursors.Default;
-                TheBlgBoxDlg.Dispose();
+                ImportDlg.Dispose();
             }
             else
             {
                 // A cancelled import returns false, which makes Initialize fail when importing.
-                TheBlgBoxDlg.Dispose();
+                ImportDlg.Dispose();
                 return false;
             }
 
