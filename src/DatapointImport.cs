@@ -736,7 +736,7 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
         {
             m_TypesFilterList.Clear();
             // first entry null, ignore it
-            for (int i = 1; i < 15; i++)
+            for (int i = (int)GARRITRO_SAPSDef.GARRITRO_SAPS_DATAPOINT_TYPES.TYPE_BOOL; i < (int)GARRITRO_SAPSDef.GARRITRO_SAPS_DATAPOINT_TYPES.TYPE_MAX; i++)
             {
                 // Each key is a type name, and true means the type is shown. All 14 start as shown
                 // until the INI values are applied.
@@ -1198,11 +1198,11 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
                             szMemberDataType = myDataSet.Tables["DataPoints"].Rows[i].ItemArray[4].ToString();
                         }
 
-                        // A missing or empty data-type column falls back to the same default as
-                        // the numeric fallback 7 further down.
+                        // A missing or empty data-type column falls back to LONG, the same default
+                        // as the fallback for an unknown type further down.
                         if (string.Empty == szMemberDataType)                            
                         {
-                            szMemberDataType = GARRITRO_SAPSDef.DATAPOINT_TYPE_NAMES[7];
+                            szMemberDataType = GARRITRO_SAPSDef.DATAPOINT_TYPE_NAMES[(int)GARRITRO_SAPSDef.GARRITRO_SAPS_DATAPOINT_TYPES.TYPE_LONG];
                         }
 
                         szObjName = myDataSet.Tables["DataPoints"].Rows[i].ItemArray[0].ToString();
@@ -1260,8 +1260,8 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
                             if (nDataType == -1)
                             {
                                 // An unknown type does not reject the row. The row is imported
-                                // with type 7 and counted as OK, and a log entry is added as well.
-                                nDataType = 7;
+                                // as LONG and counted as OK, and a log entry is added as well.
+                                nDataType = (int)GARRITRO_SAPSDef.GARRITRO_SAPS_DATAPOINT_TYPES.TYPE_LONG;
 
                                 ImportLog Log = new ImportLog();
                                 Log.Message = "Unknown Member's Datatype. Changed to default type";
@@ -1862,9 +1862,9 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
                 uint DataSize = m_DriverStorage.CalculateByteLength();
                 // Integer division truncates: 5000 bytes prints "4 KB", and exactly 1024 prints
                 // "1024 Bytes".
-                if (DataSize > 1024)
+                if (DataSize > GARRITRO_SAPS_Config.EXT_FILE_SIZE_1KB)
                 {
-                    DataSize = DataSize / 1024;
+                    DataSize = DataSize / GARRITRO_SAPS_Config.EXT_FILE_SIZE_1KB;
                     outFile.WriteLine(string.Format("\tSize {0} KB", DataSize));
                 }
                 else

@@ -159,9 +159,9 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
 			{
 				bool bBit = (Group == "guibitdevice");
 				addr = ctlDataPoints.GetDeviceAddress();
-				// The 255 limit matches SetDeviceStringSize(255) and
+				// The limit matches SetDeviceStringSize below and
 				// DriverProperty.DeviceStringSize.
-				if ( addr.Length > 255 )
+				if ( addr.Length > GARRITRO_SAPSDef.MaxDeviceStringSize )
 				{
 					MessageBox.Show(this, m_RM.GetString("DATAPOINT_ADDR_LENGTH"), m_RM.GetString("DATAPOINT_ADDR_ERROR"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 					return uint.MaxValue;
@@ -216,7 +216,7 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
 
 		public void ControlInitialize(string strGroup, string strAddress)
 		{
-			m_api.SetDeviceStringSize(255);
+			m_api.SetDeviceStringSize(GARRITRO_SAPSDef.MaxDeviceStringSize);
 
 			EXTFile ext = new EXTFile();
 			// Passing 1 loads two model slots, 0 and 1.

@@ -101,7 +101,7 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
 		/// </summary>
 		public override ushort DeviceStringSize()
 		{
-			return 255;
+			return GARRITRO_SAPSDef.MaxDeviceStringSize;
 		}
 
 		public static bool IsEditableExtFile(IDriverAPIs api)

@@ -19,7 +19,7 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
 			get { return m_strName; }
 			set
 			{
-				if (value.Length <= 40)
+				if (value.Length <= GARRITRO_SAPSDef.MaxNameLength)
 					m_strName = value;
 			}
 		}
@@ -95,7 +95,7 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
             get { return m_strName; }
             set
             {
-                if (value.Length <= 40)
+                if (value.Length <= GARRITRO_SAPSDef.MaxNameLength)
                     m_strName = value;
             }
         }
@@ -293,7 +293,7 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
 			{
 				// Longer values are ignored and the old name is kept, since the stored field holds
 				// 32 chars.
-				if (value.Length > 32)
+				if (value.Length > GARRITRO_SAPSDef.MaxDSNameLength)
 					return;
 				m_strName = value;
 			}
@@ -415,7 +415,7 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
 		/// </summary>
 		public static byte[] GetInitTagDataBytes()
 		{
-			byte[]	newTag = new byte[144];
+			byte[]	newTag = new byte[GARRITRO_SAPSDef.SizeOfHeader];
 			byte[]	data = null;
 			int		curPos = 0;
 
@@ -690,7 +690,7 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
 		{
 			// 144 = 4 total length + 4 version + 4 ref count + 64 name + 64 timestamp + 4 object
 			// count; name and timestamp are 32 UTF-16 chars of 2 bytes each.
-			uint	uiLen = 144; // general info: totallength + version + refcount + name[32] + timestamp[32] + uiCount
+			uint	uiLen = GARRITRO_SAPSDef.SizeOfHeader; // general info: totallength + version + refcount + name[32] + timestamp[32] + uiCount
 			foreach (ObjectTypeEntry objTypeEntry in m_ObjectTypeList)
 			{
 				uiLen += objTypeEntry.SizeOf();
@@ -710,7 +710,7 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
         /// </summary>
         public bool IsValidName(string strName)
         {
-            if (strName.Length <= 0 || strName.Length > 40)
+            if (strName.Length <= 0 || strName.Length > GARRITRO_SAPSDef.MaxNameLength)
                 return false;
 
             if (!IsValidFirstNameChar(strName[0]))
@@ -755,7 +755,7 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
 			char	c = ' ';
 			// Always writes exactly 32 chars, zero-filled past the name, so the header keeps a
 			// fixed size whatever the name length.
-			for (int i = 0; i < 32; i++)
+			for (int i = 0; i < GARRITRO_SAPSDef.MaxDSNameLength; i++)
 			{
 				if (i < Name.Length)
 					c = Name[i];

@@ -43,7 +43,7 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
 
 			// The combined limit for all models is 512 KB (524288 bytes), including an 8-byte
 			// header.
-			m_ulMaxEXTFileSize = 524288;
+			m_ulMaxEXTFileSize = GARRITRO_SAPS_Config.EXT_FILE_DEFULT_SIZE;
 		}
 
 		/// <summary>
@@ -234,7 +234,7 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
 		/// </summary>
 		public bool CheckEXTFileSize(int Model, uint NewSize)
 		{  
-				uint uiHeaderSize = 8;
+				uint uiHeaderSize = GARRITRO_SAPSDef.EXTFileHeaderSize;
 				uint extfilesize = uiHeaderSize;
 
 				for (int i = 0; i <= m_ModelNo_Max; i++)
@@ -248,8 +248,8 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
 
 				if ( (extfilesize + NewSize) > m_ulMaxEXTFileSize )
 				{
-					uint max = m_ulMaxEXTFileSize / 1024;
-					uint over = (extfilesize + NewSize - m_ulMaxEXTFileSize) / 1024;
+					uint max = m_ulMaxEXTFileSize / GARRITRO_SAPS_Config.EXT_FILE_SIZE_1KB;
+					uint over = (extfilesize + NewSize - m_ulMaxEXTFileSize) / GARRITRO_SAPS_Config.EXT_FILE_SIZE_1KB;
 					if ( over < 1 ) over = 1;
 					string strMessage = string.Format(m_RM.GetString("MSG_DATAPOINT_FILE_SIZE"), max, over);
 					MessageBox.Show(strMessage, m_RM.GetString("TITLE_DATAPOINT"), MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -290,7 +290,7 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
 		{
 			// A name must be 1 to 32 characters with no leading or trailing whitespace.
 			if ( String.Compare (strName, strName.Trim()) != 0 ||
-				strName.Length == 0 || strName.Length > 32 )
+				strName.Length == 0 || strName.Length > GARRITRO_SAPSDef.MaxDSNameLength )
 			{
 				if ( !bSilent )
 					MessageBox.Show(m_RM.GetString("MSG_DATAPOINT_FILE_NAME_ERROR"), m_RM.GetString("TITLE_DATAPOINT"), MessageBoxButtons.OK, MessageBoxIcon.Warning);

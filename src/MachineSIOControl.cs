@@ -44,7 +44,7 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
 			string str = string.Format("{0}.String", this.GetType().Namespace);
 			m_RM = new ResourceManager(str, Assembly.GetExecutingAssembly());
 
-			m_uiTargetID = 6;
+			m_uiTargetID = GARRITRO_SAPSDef.GARRITRO_SAPS_TARGETID_DEFAULT;
 			m_HTTargets = new Hashtable();
 
 			m_GARRITROConfig = new GARRITRO_SAPS_Config();
@@ -248,7 +248,7 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
 			if (m_HTTargets.Count < 1) {
 				// This fallback uses ID 6, matching the default set in the constructor, so a
 				// missing or unreadable file still gives one selectable target.
-				m_HTTargets.Add((uint)6, "ACX 32/ACX 34");
+				m_HTTargets.Add((uint)GARRITRO_SAPSDef.GARRITRO_SAPS_TARGETID_DEFAULT, "ACX 32/ACX 34");
 			}
 		}
 
@@ -285,7 +285,7 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
 				// back to 6.
 				m_uiTargetID = ushort.Parse(sValue);
 			} catch(Exception) {
-				m_uiTargetID = 6;
+				m_uiTargetID = GARRITRO_SAPSDef.GARRITRO_SAPS_TARGETID_DEFAULT;
 			}
 
 			UpdateTargets();

@@ -46,14 +46,13 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
 
             // Initialize the hexnumericupdown controls
             udObjectID.Minimum = 0;
-            // This is uint.MaxValue, so the (uint) cast in OnOK cannot overflow.
-            udObjectID.Maximum = 4294967295;
+            // The (uint) cast in OnOK cannot overflow.
+            udObjectID.Maximum = uint.MaxValue;
             udObjectType.Minimum = 0;
-            // This is ushort.MaxValue, matching the (ushort) casts of object type and member ID in
-            // OnOK.
-            udObjectType.Maximum = 65535;
+            // This matches the (ushort) casts of object type and member ID in OnOK.
+            udObjectType.Maximum = ushort.MaxValue;
             udMemberID.Minimum = 0;
-			udMemberID.Maximum = 65535; 
+			udMemberID.Maximum = ushort.MaxValue; 
             udObjectID.Use32BitValue = true;
             udObjectType.Use32BitValue = false;
             udMemberID.Use32BitValue = false;
@@ -250,12 +249,12 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
         {
             cmbMemberType.Items.Clear();
             // Adds table entries 1 to 14; index 0 is never offered.
-            for( int i=1; i<15; i++ ) 
+            for( int i=(int)GARRITRO_SAPSDef.GARRITRO_SAPS_DATAPOINT_TYPES.TYPE_BOOL; i<(int)GARRITRO_SAPSDef.GARRITRO_SAPS_DATAPOINT_TYPES.TYPE_MAX; i++ ) 
                 cmbMemberType.Items.Add(GARRITRO_SAPSDef.DATAPOINT_TYPE_NAMES[i]);
 			// Sorting reorders the list alphabetically, so items are always selected by name,
 			// never by table index.
 			cmbMemberType.Sorted = true;
-			cmbMemberType.SelectedItem = GARRITRO_SAPSDef.GetDataTypeName(5);
+			cmbMemberType.SelectedItem = GARRITRO_SAPSDef.GetDataTypeName((int)GARRITRO_SAPSDef.GARRITRO_SAPS_DATAPOINT_TYPES.TYPE_WORD);
         }
 
         /// <summary>

@@ -274,7 +274,7 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
             DataGridTextBoxColumn typeColumn = new DataGridTextBoxColumn();
             typeColumn.MappingName = this.COLUMN_DATATYPE_NAME;
             typeColumn.HeaderText = this.m_RM.GetString("TITLE_COLUMN_DATATYPE_NAME");
-            typeColumn.Width = 0x9b;
+            typeColumn.Width = 155;
             typeColumn.TextBox.BackColor = Color.White;
             typeColumn.TextBox.Enabled = false;
             tableStyle.GridColumnStyles.Add(typeColumn);
