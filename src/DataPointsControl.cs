@@ -445,11 +445,11 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
 			// bit-capable member and "AI1.VAL" otherwise.
 			if (m_strDeviceGroup == "guibitdevice" && cmbBit.Enabled)
 			{
-				return oteEntry.ObjectName + "." + 
-					lvMember.SelectedItems[0].Text + "." + cmbBit.Text;
+				return oteEntry.ObjectName + GARRITRO_SAPSDef.ADDRESS_SEPARATOR + 
+					lvMember.SelectedItems[0].Text + GARRITRO_SAPSDef.ADDRESS_SEPARATOR + cmbBit.Text;
 			}
 
-			return oteEntry.ObjectName + "." + lvMember.SelectedItems[0].Text;
+			return oteEntry.ObjectName + GARRITRO_SAPSDef.ADDRESS_SEPARATOR + lvMember.SelectedItems[0].Text;
 		}
 
 		/// <summary>
@@ -748,7 +748,7 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
 							if (lvMember.SelectedItems.Count == 1)
 							{
 								ushort usMemberID = (ushort)lvMember.SelectedItems[0].Tag;
-								txtEditAddress.Text = txtEditAddress.Text + "." + lvMember.SelectedItems[0].Text;
+								txtEditAddress.Text = txtEditAddress.Text + GARRITRO_SAPSDef.ADDRESS_SEPARATOR + lvMember.SelectedItems[0].Text;
 
 								// SubItems[2] is the data type name column filled in
 								// UpdateListView; picking a member resets the bit to 0.
@@ -919,24 +919,24 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
 			try
 			{
 
-				int iIdx = strPath.IndexOf(".");
+				int iIdx = strPath.IndexOf(GARRITRO_SAPSDef.ADDRESS_SEPARATOR);
 				while (iIdx != -1)
 				{
 					string strPart;
 
 					// After the first pass the remaining path starts with the dot just consumed,
 					// so the part starts at index 1 and ends before the next dot.
-					if (strPath[0] == '.' && iIdx != 0)
+					if (strPath[0] == GARRITRO_SAPSDef.ADDRESS_SEPARATOR_CHR && iIdx != 0)
 						strPart = strPath.Substring(1, iIdx - 1);
 					else
 						strPart = strPath.Substring(0, iIdx);
 
 					strPath = strPath.Remove(0, iIdx);
-					iIdx = strPath.IndexOf(".", 1);
+					iIdx = strPath.IndexOf(GARRITRO_SAPSDef.ADDRESS_SEPARATOR, 1);
 
 					// The last dot has been reached; drop it so the tail is added as a plain part
 					// below.
-					if (iIdx == -1 && strPath[0] == '.')
+					if (iIdx == -1 && strPath[0] == GARRITRO_SAPSDef.ADDRESS_SEPARATOR_CHR)
 					{
 						strPath = strPath.Remove(0, 1);
 					}

@@ -1911,7 +1911,7 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
             string strKey, strValue;
 
             // save dp file
-            INI.WriteValue("DATAPOINT_FILE", "DATAPOINT_FILE", m_strDatapointFile);
+            INI.WriteValue(GARRITRO_SAPS_INI.INI_SECTION_DATAPOINT_FILE, GARRITRO_SAPS_INI.INI_KEY_DATAPOINT_FILE, m_strDatapointFile);
             
             // save type lists
             for (int i = 0; i < m_TypesFilterList.Count; i++)
@@ -1920,7 +1920,7 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
                 {
                     strKey = (string)m_TypesFilterList.GetKey(i);
                     strValue = m_TypesFilterList.GetByIndex(i).ToString();
-                    INI.WriteValue("DATATYPE_FILTER", strKey, strValue);
+                    INI.WriteValue(GARRITRO_SAPS_INI.INI_SECTION_TYPE_FILTER, strKey, strValue);
                 }
                 catch (Exception)
                 {
@@ -1937,7 +1937,7 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
             string strKey, strValue;
 
             // display import file name
-            txtSymFile.Text = INI.ReadValue("DATAPOINT_FILE", "DATAPOINT_FILE");
+            txtSymFile.Text = INI.ReadValue(GARRITRO_SAPS_INI.INI_SECTION_DATAPOINT_FILE, GARRITRO_SAPS_INI.INI_KEY_DATAPOINT_FILE);
 
             // set type filter list
             for (int i = 0; i < m_TypesFilterList.Count; i++)
@@ -1945,7 +1945,7 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
                 try
                 {
                     strKey = (string)m_TypesFilterList.GetKey(i);
-                    strValue = INI.ReadValue("DATATYPE_FILTER", strKey);
+                    strValue = INI.ReadValue(GARRITRO_SAPS_INI.INI_SECTION_TYPE_FILTER, strKey);
                     if (strValue != null && strValue != string.Empty)
                     {
                         // bool.Parse accepts "True" or "False" in any case, which matches what

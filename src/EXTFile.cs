@@ -108,7 +108,7 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
 				{
 					// The index entry has the form "counter,name", for example "3,Pump", and
 					// GetEXTModelIndexerInfo reads it back.
-					m_api["extfile@model" + Model.ToString()] = m_ExtFileInfo[Model].m_Counter.ToString() + "," + m_ExtFileInfo[Model].m_strName;
+					m_api[GARRITRO_SAPSDef.EXT_FILE_MODEL + Model.ToString()] = m_ExtFileInfo[Model].m_Counter.ToString() + "," + m_ExtFileInfo[Model].m_strName;
 					uint fileLength =  (uint)(m_ExtFileInfo[Model].m_FileData == null ? 0 : m_ExtFileInfo[Model].m_FileData.Length);
 					ulong offset = 0;
 					m_api.SetExtFileData((ushort)Model, ref offset, m_ExtFileInfo[Model].m_FileData);
@@ -148,7 +148,7 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
 			FileName = null;
 			Counter = 0;
 
-			string strModelInfo = "extfile@model" + Model.ToString();
+			string strModelInfo = GARRITRO_SAPSDef.EXT_FILE_MODEL + Model.ToString();
 			if((m_api == null) || (m_api[strModelInfo] == null))
 			{
 				return;

@@ -39,7 +39,7 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
 
 			Group = "guimachinesio";
 
-			m_TitleTbl[string.Format("[node],{0}","TargetId")] = lblTarget.Text;
+			m_TitleTbl[string.Format("[node],{0}",GARRITRO_SAPSDef.GARRITRO_SAPS_PROP_TARGETID)] = lblTarget.Text;
 
 			string str = string.Format("{0}.String", this.GetType().Namespace);
 			m_RM = new ResourceManager(str, Assembly.GetExecutingAssembly());
@@ -134,7 +134,7 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
 				m_HTTargets.Clear();
 				Assembly assembly = Assembly.GetAssembly(this.GetType());
 				string sPath = string.Format("{0}{1}", Path.GetDirectoryName(assembly.Location), Path.DirectorySeparatorChar);
-				sPath += "GARRITRO_TARGETS.xml";
+				sPath += GARRITRO_SAPSDef.GARRITRO_SAPS_TARGET_CONF_FILE;
 				if (File.Exists(sPath)) {
 					XmlTextReader xr = null;
 					try {
@@ -248,7 +248,7 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
 			if (m_HTTargets.Count < 1) {
 				// This fallback uses ID 6, matching the default set in the constructor, so a
 				// missing or unreadable file still gives one selectable target.
-				m_HTTargets.Add((uint)GARRITRO_SAPSDef.GARRITRO_SAPS_TARGETID_DEFAULT, "ACX 32/ACX 34");
+				m_HTTargets.Add((uint)GARRITRO_SAPSDef.GARRITRO_SAPS_TARGETID_DEFAULT, GARRITRO_SAPSDef.GARRITRO_SAPS_DEFAULT_TARGET_NAME);
 			}
 		}
 
@@ -271,7 +271,7 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
 					// The match is on display text and ignores case. If two IDs share a name, the
 					// one enumerated first from the Hashtable wins.
 					if (string.Compare((string)enumerator.Value, sValue, true) == 0) {
-						m_api[string.Format("[node],{0}", "TargetId")] = enumerator.Key.ToString();
+						m_api[string.Format("[node],{0}", GARRITRO_SAPSDef.GARRITRO_SAPS_PROP_TARGETID)] = enumerator.Key.ToString();
 						return 0;
 					}
 				}
@@ -279,7 +279,7 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
 			}
 
 			//load from api
-			sValue = (string)m_api[string.Format("[node],{0}", "TargetId")];
+			sValue = (string)m_api[string.Format("[node],{0}", GARRITRO_SAPSDef.GARRITRO_SAPS_PROP_TARGETID)];
 			try {
 				// The value is parsed as ushort, so an ID above 65535 or a non-numeric value falls
 				// back to 6.
@@ -290,7 +290,7 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
 
 			UpdateTargets();
 			if (m_IsSummary) {
-				AddSummary(string.Format("[node],{0}","TargetId"), cmbTarget.Text);
+				AddSummary(string.Format("[node],{0}",GARRITRO_SAPSDef.GARRITRO_SAPS_PROP_TARGETID), cmbTarget.Text);
 			}
 			return 0;
 		}
@@ -303,7 +303,7 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
 			if (!m_HTTargets.ContainsKey(m_uiTargetID)) {
 				// An ID unknown to the file still gets an entry so it can be shown and saved. For
 				// example, ID 9 is listed as "Others[9]".
-				m_HTTargets.Add(m_uiTargetID, "Others[" + m_uiTargetID + "]");
+				m_HTTargets.Add(m_uiTargetID, GARRITRO_SAPSDef.GARRITRO_SAPS_MISSING_TARGET_NAME + "[" + m_uiTargetID + "]");
 			}
 
 			// The combo is Sorted, so items appear alphabetically rather than in Hashtable order.
