@@ -747,7 +747,6 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
 
 							if (lvMember.SelectedItems.Count == 1)
 							{
-								ushort usMemberID = (ushort)lvMember.SelectedItems[0].Tag;
 								txtEditAddress.Text = txtEditAddress.Text + GARRITRO_SAPSDef.ADDRESS_SEPARATOR + lvMember.SelectedItems[0].Text;
 
 								// SubItems[2] is the data type name column filled in

@@ -1159,8 +1159,6 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
                 myCommand.Fill(myDataSet, "DataPoints");
                 int nCount = myDataSet.Tables["DataPoints"].Rows.Count;
 
-                string message = m_RM.GetString("DATAPOINT_IMPORT_STATUS");
-
                 // progress bar inits;
                 ushort nOTyType = 0;
                 uint nOTyID = 0;

@@ -7,7 +7,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.ComponentModel;
 using BradeVel.BaseClasses.EditDriver;
-using BradeVel.Drivers.GARRITRO_SAPS;
 
 
 namespace BradeVel.Drivers.GARRITRO_SAPS
@@ -253,7 +252,6 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
 
 		public void PerformClose()
 		{
-			string strAddress = (string)m_api["dev,address"];
 			// On a nonzero result the control stays open and beeps instead of raising
 			// PerformClosed.
 			if ( UpdateData(true) != 0 )

@@ -109,7 +109,7 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
 			bool bEdit = true;
 			try 
 			{
-				bEdit = (bool)System.Convert.ToBoolean(api["@bool@editextfile"].ToString());
+				bEdit = System.Convert.ToBoolean(api["@bool@editextfile"].ToString());
 			}
 			catch 
 			{

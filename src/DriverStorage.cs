@@ -468,7 +468,7 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
             m_ObjectTypeList.Clear();
             m_ObjectTypeNameToIndex.Clear();
             m_ObjectIDTypeToIndex.Clear();
-            for (int i = 0; i < (long)uiCount; i++)
+            for (int i = 0; i < uiCount; i++)
             {
                 ObjectTypeEntry cObjectTypeEntry = new ObjectTypeEntry();
                 cObjectTypeEntry.Load(ref curPos, tagDataBytes);
@@ -489,11 +489,10 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
 		/// </summary>
 		public bool CheckDataPointCount(int newCount)
         {
-            int iMaxDataPoint = newCount;
-			if (iMaxDataPoint > m_MaxDataPointCount)
+			if (newCount > m_MaxDataPointCount)
             {
 				String	strFmt = m_RM.GetString("IOI_MSG_DATAPOINT_COUNT_EXCEED");
-				String	msg = String.Format(strFmt, m_MaxDataPointCount, iMaxDataPoint - m_MaxDataPointCount);
+				String	msg = String.Format(strFmt, m_MaxDataPointCount, newCount - m_MaxDataPointCount);
 
                 MessageBox.Show(msg, m_RM.GetString("TITLE_DATAPOINT"), MessageBoxButtons.OK, MessageBoxIcon.Stop);
                 return false;
@@ -639,7 +638,7 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
 
         public void DeleteDataPoint(string strObjName, uint uiObjID, ushort usObjType, ushort usMemID)
         {
-            int     nDataPointIndex = (int)GetObjectIndex(strObjName, uiObjID, usObjType);
+            int     nDataPointIndex = GetObjectIndex(strObjName, uiObjID, usObjType);
             if (nDataPointIndex == -1)
                 return;
 

@@ -109,7 +109,6 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
 					// The index entry has the form "counter,name", for example "3,Pump", and
 					// GetEXTModelIndexerInfo reads it back.
 					m_api[GARRITRO_SAPSDef.EXT_FILE_MODEL + Model.ToString()] = m_ExtFileInfo[Model].m_Counter.ToString() + "," + m_ExtFileInfo[Model].m_strName;
-					uint fileLength =  (uint)(m_ExtFileInfo[Model].m_FileData == null ? 0 : m_ExtFileInfo[Model].m_FileData.Length);
 					ulong offset = 0;
 					m_api.SetExtFileData((ushort)Model, ref offset, m_ExtFileInfo[Model].m_FileData);
 				}
@@ -234,8 +233,7 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
 		/// </summary>
 		public bool CheckEXTFileSize(int Model, uint NewSize)
 		{  
-				uint uiHeaderSize = GARRITRO_SAPSDef.EXTFileHeaderSize;
-				uint extfilesize = uiHeaderSize;
+				uint extfilesize = GARRITRO_SAPSDef.EXTFileHeaderSize;
 
 				for (int i = 0; i <= m_ModelNo_Max; i++)
 				{

@@ -368,7 +368,7 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
 					// The length check keeps the loop from writing into an empty array when the
 					// combo has no items.
 					if (m_EXTFile.IsValidModel(i) && (sWK.Length > 0)) {
-						sWK[iValid++] = ((int)i).ToString();
+						sWK[iValid++] = i.ToString();
 					}
 					if (iValid == iWinValid) {
 						break;

@@ -307,7 +307,6 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
         public void UpdateDataTypeShowGrid()
         {
             base.SuspendLayout();
-            DataView defaultView = this.dtTypeTable.DefaultView;
             this.dtTypeTable.DefaultView.AllowNew = false;
             DataGridTableStyle style = this.dgTypeShow.TableStyles[0];
             // Detaching first stops the grid from redrawing for every row cleared and added.
