@@ -826,7 +826,7 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
                             MemberEntry = (BradeVel.Drivers.GARRITRO_SAPS.MemberEntry)ObjectEntry.SortedMemberList.GetByIndex(MemIndex);
                             
                             // AddMemberInfo refused the member, so the reason is worked out below.
-                            // An object that is not yet in storage is added whole at 806 instead.
+                            // An object that is not yet in storage is added whole by AddObjectType above.
                             if (!StorageEntry.AddMemberInfo(MemberEntry))
                             {
                                 // possible causes

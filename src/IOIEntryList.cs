@@ -568,7 +568,6 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
             ImportFile();
         }
 
-        // added functions //
         public void EnableEdit(bool bEnable)
         {
             btEdit.Enabled = bEnable;
@@ -626,7 +625,5 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
 
             return true;
         }
-
-        // end added functions //
     }
 }
