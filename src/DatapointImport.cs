@@ -764,7 +764,7 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
             // needed due to unknown tree changes
             Refresh();
             // check for max limit
-            if (!m_DriverStorage.IsDataPointCountLimitReached(m_SelectedDatapoints.Count)) 
+            if (!m_DriverStorage.IsDataPointCountWithinLimit(m_SelectedDatapoints.Count)) 
             {
                 // Storage rejected the count. Nothing is added and the dialog stays open.
                 return false;

@@ -503,7 +503,7 @@ namespace BradeVel.Drivers.GARRITRO_SAPS
         /// <summary>
         /// Same result as CheckDataPointCount: true means the count is still within the limit.
         /// </summary>
-        public bool IsDataPointCountLimitReached(int newCount)
+        public bool IsDataPointCountWithinLimit(int newCount)
         {
             return CheckDataPointCount(newCount);
         }
